@@ -55,6 +55,31 @@ namespace MiraTor
 	[DefaultMember("OIA")]
 	public class OhioScreenClass : IOhioScreen, OhioScreen
 	{
+		[DispId(3)]
+		public virtual extern int Columns
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[DispId(3)]
+			get;
+		}
+
+		[DispId(4)]
+		public virtual extern int Cursor
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[DispId(4)]
+			get;
+		}
+
+		[DispId(5)]
+		public virtual extern string String
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[DispId(5)]
+			[return: MarshalAs(UnmanagedType.BStr)]
+			get;
+		}
+
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 		[DispId(6)]
 		public virtual extern void SendKeys([In][MarshalAs(UnmanagedType.BStr)] string inText, [In] int inPos);
@@ -136,6 +161,24 @@ namespace MiraTor
 		[DispId(3)]
 		public virtual extern int isConnected();
 
+		[DispId(5)]
+		public virtual extern string SessionName
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[DispId(5)]
+			[return: MarshalAs(UnmanagedType.BStr)]
+			get;
+		}
+
+		[DispId(6)]
+		public virtual extern OhioScreen Screen
+		{
+			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+			[DispId(6)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 		[DispId(7)]
 		[return: MarshalAs(UnmanagedType.BStr)]
@@ -170,6 +213,16 @@ namespace MiraTor
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 		[DispId(17)]
 		public virtual extern void SetMacroDebugMode([In] int lDebug);
+
+		public virtual extern event _IOhioSessionEvents_OnSessionChangedEventHandler OnSessionChanged;
+
+		public virtual extern event _IOhioSessionEvents_OnScreenChangedEventHandler OnScreenChanged;
+
+		public virtual extern event _IOhioSessionEvents_OnOIAChangedEventHandler OnOIAChanged;
+
+		public virtual extern event _IOhioSessionEvents_OnMacroFinishedEventHandler OnMacroFinished;
+
+		public virtual extern event _IOhioSessionEvents_OnMacroAIDEventHandler OnMacroAID;
 	}
 
 	/// <summary>
@@ -300,4 +353,134 @@ namespace MiraTor
 
 	[ComVisible(false)]
 	public delegate void _IOhioSessionEvents_OnMacroAIDEventHandler();
+
+	/// <summary>
+	/// Interfaces of the coclasses above. Their interface ids are not known here, so they carry
+	/// the DispIds of their members only.
+	/// </summary>
+	public interface IOhioSessions
+	{
+		[DispId(0)]
+		[return: MarshalAs(UnmanagedType.Interface)]
+		OhioSession AddSession([In][MarshalAs(UnmanagedType.BStr)] string inConfigResource, [In] int inLocal);
+
+		[DispId(2)]
+		void CloseSession([In][MarshalAs(UnmanagedType.BStr)] string inSession);
+	}
+
+	public interface OhioSessions : IOhioSessions
+	{
+	}
+
+	public interface IOhioSession
+	{
+		[DispId(1)]
+		void Connect();
+
+		[DispId(6)]
+		OhioScreen Screen
+		{
+			[DispId(6)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		[DispId(5)]
+		string SessionName
+		{
+			[DispId(5)]
+			[return: MarshalAs(UnmanagedType.BStr)]
+			get;
+		}
+	}
+
+	public interface OhioSession : IOhioSession
+	{
+	}
+
+	public interface IOhioScreen
+	{
+		[DispId(6)]
+		void SendKeys([In][MarshalAs(UnmanagedType.BStr)] string inText, [In] int inPos);
+
+		[DispId(7)]
+		void SendAid([In] int inAidKey);
+
+		[DispId(8)]
+		int FindString([In][MarshalAs(UnmanagedType.BStr)] string inString, [In] int inStart, [In] int inLen, [In] OHIO_DIRECTION inDir, [In] int inIgnoreCase);
+
+		[DispId(3)]
+		int Columns
+		{
+			[DispId(3)]
+			get;
+		}
+
+		[DispId(4)]
+		int Cursor
+		{
+			[DispId(4)]
+			get;
+		}
+
+		[DispId(5)]
+		string String
+		{
+			[DispId(5)]
+			[return: MarshalAs(UnmanagedType.BStr)]
+			get;
+		}
+	}
+
+	public interface OhioScreen : IOhioScreen
+	{
+	}
+
+	public interface IOhioFields
+	{
+	}
+
+	public interface OhioFields : IOhioFields
+	{
+	}
+
+	public interface OhioField
+	{
+	}
+
+	public enum OHIO_DIRECTION
+	{
+		DIRECTION_FORWARD = 0
+	}
+
+	public enum OHIO_PLANE
+	{
+	}
+
+	public enum OHIO_STATE
+	{
+	}
+
+	public enum OHIO_UPDATE
+	{
+	}
+
+	/// <summary>
+	/// The event interface of the session. Adding a handler on a session makes the runtime create
+	/// the provider named here, with the session object as its connection point container.
+	/// </summary>
+	[ComEventInterface(typeof(_IOhioSessionEvents), typeof(_IOhioSessionEvents_EventProvider))]
+	[ComVisible(false)]
+	public interface _IOhioSessionEvents_Event
+	{
+		event _IOhioSessionEvents_OnSessionChangedEventHandler OnSessionChanged;
+
+		event _IOhioSessionEvents_OnScreenChangedEventHandler OnScreenChanged;
+
+		event _IOhioSessionEvents_OnOIAChangedEventHandler OnOIAChanged;
+
+		event _IOhioSessionEvents_OnMacroFinishedEventHandler OnMacroFinished;
+
+		event _IOhioSessionEvents_OnMacroAIDEventHandler OnMacroAID;
+	}
 }
