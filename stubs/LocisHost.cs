@@ -92,29 +92,27 @@ namespace LocisStub
 				return;
 			}
 			pages = new Queue<List<string>>();
-			List<string> page = null;
+			List<string> page = new List<string> { "", "" };
 			int first = 0;
-			for (int i = 0; i <= matches.Count; i++)
+			// the first line of a page counts the records on it
+			void Close(int last)
 			{
-				List<string> lines = i < matches.Count ? Wrap((i + 1) + ". " + matches[i]) : null;
+				page[0] = "ITEMS " + (first + 1) + "-" + last + " OF " + matches.Count + " ";
+				pages.Enqueue(page);
+			}
+			for (int i = 0; i < matches.Count; i++)
+			{
+				List<string> lines = Wrap((i + 1) + ". " + matches[i]);
 				// records fill rows 3 to 23, and one blank row follows the page's last record
-				if (page != null && (lines == null || page.Count + lines.Count > Screen.Rows - 1))
+				if (i > first && page.Count + lines.Count > Screen.Rows - 1)
 				{
-					page[0] = "ITEMS " + (first + 1) + "-" + i + " OF " + matches.Count + " ";
-					pages.Enqueue(page);
-					page = null;
-				}
-				if (lines == null)
-				{
-					break;
-				}
-				if (page == null)
-				{
+					Close(i);
 					page = new List<string> { "", "" };
 					first = i;
 				}
 				page.AddRange(lines);
 			}
+			Close(matches.Count);
 			screen.Paint(pages.Dequeue(), Screen.Rows, 1);
 		}
 
