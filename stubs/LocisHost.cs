@@ -103,8 +103,8 @@ namespace LocisStub
 			for (int i = 0; i < matches.Count; i++)
 			{
 				List<string> lines = Wrap((i + 1) + ". " + matches[i]);
-				// records fill rows 3 to 23, and one blank row follows the page's last record
-				if (i > first && page.Count + lines.Count > Screen.Rows - 1)
+				// records fill rows 3 to 24, down to the bottom row when they fit it exactly
+				if (i > first && page.Count + lines.Count > Screen.Rows)
 				{
 					Close(i);
 					page = new List<string> { "", "" };

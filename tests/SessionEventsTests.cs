@@ -86,6 +86,12 @@ namespace Tests
 		{
 			int first = 0, second = 0;
 			_IOhioSessionEvents_OnSessionChangedEventHandler one = s => first++, two = s => second++;
+			// removing a handler that was never added does nothing
+			events.OnMacroAID -= () => { };
+			events.OnMacroFinished -= l => { };
+			events.OnOIAChanged -= () => { };
+			events.OnScreenChanged -= (u, s, e) => { };
+			events.OnSessionChanged -= one;
 			events.OnSessionChanged += one;
 			events.OnSessionChanged += two;
 			events.OnSessionChanged -= one;
@@ -96,6 +102,7 @@ namespace Tests
 
 			events.OnSessionChanged -= two;
 			Assert.Empty(session.Sinks);
+			events.OnSessionChanged -= two;
 			events.OnMacroAID += () => { };
 			Assert.Equal(2, session.Lookups);
 			Assert.Single(session.Sinks);

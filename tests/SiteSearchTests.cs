@@ -38,7 +38,7 @@ namespace Tests
 				Assert.Contains("<form action=\"WebForm1.aspx\" method=\"get\">", form);
 				Assert.Contains("name=\"keyword\"", form);
 
-				// "history" matches 15 of the stand-in's records, more than one result page holds
+				// "history" matches 15 of the stand-in's records over two pages, the first filled to the bottom row
 				string found = Get(Site + "WebForm1.aspx?keyword=History");
 				Assert.Contains("Number of Items Found: 15", found);
 				var rows = Regex.Matches(found, @"<tr>\s*<td>(\d+)</td><td>(.*?)</td><td>(.*?)</td><td>(.*?)</td>").Cast<Match>().ToList();

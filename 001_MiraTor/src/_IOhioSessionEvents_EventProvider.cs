@@ -86,7 +86,11 @@ namespace MiraTor
             System.Threading.Monitor.Enter(this);
             try
             {
-
+                // No handler is attached before the first add or after the last remove.
+                if ((this.m_aEventSinkHelpers == null))
+                {
+                    return;
+                }
                 int tmpNumEventSinkHelpers = this.m_aEventSinkHelpers.Count;
                 // The bound is fixed before the loop, which holds only because every RemoveAt is
                 // followed at once by a break.
@@ -168,7 +172,10 @@ namespace MiraTor
             System.Threading.Monitor.Enter(this);
             try
             {
-
+                if ((this.m_aEventSinkHelpers == null))
+                {
+                    return;
+                }
                 int tmpNumEventSinkHelpers = this.m_aEventSinkHelpers.Count;
                 for (int i = 0; (i < tmpNumEventSinkHelpers); i = (i + 1))
                 {
@@ -231,7 +238,10 @@ namespace MiraTor
             System.Threading.Monitor.Enter(this);
             try
             {
-
+                if ((this.m_aEventSinkHelpers == null))
+                {
+                    return;
+                }
                 int tmpNumEventSinkHelpers = this.m_aEventSinkHelpers.Count;
                 for (int i = 0; (i < tmpNumEventSinkHelpers); i = (i + 1))
                 {
@@ -294,7 +304,10 @@ namespace MiraTor
             System.Threading.Monitor.Enter(this);
             try
             {
-
+                if ((this.m_aEventSinkHelpers == null))
+                {
+                    return;
+                }
                 int tmpNumEventSinkHelpers = this.m_aEventSinkHelpers.Count;
                 for (int i = 0; (i < tmpNumEventSinkHelpers); i = (i + 1))
                 {
@@ -357,7 +370,10 @@ namespace MiraTor
             System.Threading.Monitor.Enter(this);
             try
             {
-
+                if ((this.m_aEventSinkHelpers == null))
+                {
+                    return;
+                }
                 int tmpNumEventSinkHelpers = this.m_aEventSinkHelpers.Count;
                 for (int i = 0; (i < tmpNumEventSinkHelpers); i = (i + 1))
                 {

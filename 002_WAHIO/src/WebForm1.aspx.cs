@@ -64,59 +64,65 @@ namespace WAHIO
 			}
 
 			// got session, establish connection
-			objSession.Connect();
-			IOhioScreen objScreen = objSession.Screen;
-			// Find main menu
-			if (FindScreen(objScreen, 23, 16, 10, "L O C I S:", iMaxWait) == false)
+			try
 			{
-				Label3.Text = "Failed to get to LIBRARY OF CONGRESS INFORMATION SYSTEM!!!";
-				return;
-			}
+				objSession.Connect();
+				IOhioScreen objScreen = objSession.Screen;
+				// Find main menu
+				if (FindScreen(objScreen, 23, 16, 10, "L O C I S:", iMaxWait) == false)
+				{
+					Label3.Text = "Failed to get to LIBRARY OF CONGRESS INFORMATION SYSTEM!!!";
+					return;
+				}
 
-			// got main menu, select copyright menu
-			objScreen.SendKeys("1", -1);
-			objScreen.SendAid(397);
-			if (FindScreen(objScreen, 23, 16, 26, "COPYRIGHT INFORMATION", iMaxWait) == false)
-			{
-				Label3.Text = "Failed to get to COPYRIGHT INFORMATION CHOICE!!!";
-				return;
-			}
-
-			// got copyright menu, search COHM (copyright history monograph file)
-			objScreen.SendKeys("1", -1);
-			objScreen.SendAid(397);
-			if (FindScreen(objScreen, 12, 27, 883, "READY FOR NEW COMMAND", iMaxWait) == false)
-			{
-				Label3.Text = "Failed to get to COPYRIGHT HISTORY MONOGRAPH FILE (COHM)!!!";
-				return;
-			}
-
-			// A null keyword is sent as an empty string.
-			if (strKeyword == null)
-			{
-				strKeyword = "";
-			}
-
-			objScreen.SendKeys(strKeyword, -1);
-
-			// The aid key is passed as the integer value from the enumeration (397).
-            bFirstPage = true;
-			do 
-			{
+				// got main menu, select copyright menu
+				objScreen.SendKeys("1", -1);
 				objScreen.SendAid(397);
+				if (FindScreen(objScreen, 23, 16, 26, "COPYRIGHT INFORMATION", iMaxWait) == false)
+				{
+					Label3.Text = "Failed to get to COPYRIGHT INFORMATION CHOICE!!!";
+					return;
+				}
 
-				// delay until next page appears -- this screen updates slowly!!!
-				System.Threading.Thread.Sleep(1000);
+				// got copyright menu, search COHM (copyright history monograph file)
+				objScreen.SendKeys("1", -1);
+				objScreen.SendAid(397);
+				if (FindScreen(objScreen, 12, 27, 883, "READY FOR NEW COMMAND", iMaxWait) == false)
+				{
+					Label3.Text = "Failed to get to COPYRIGHT HISTORY MONOGRAPH FILE (COHM)!!!";
+					return;
+				}
 
-				// The loop condition calls ScrapeScreen before checking iAttempts. Because
-				// iAttempts is incremented first, up to iMaxPages + 1 pages are sent and read.
-				iAttempts++;
-				// read data...
-			} 
-			while (ScrapeScreen(objScreen.String) && iAttempts <= iMaxPages);
-						
-			string strSessionName = objSession.SessionName;
-			objSessions.CloseSession(strSessionName);
+				// A null keyword is sent as an empty string.
+				if (strKeyword == null)
+				{
+					strKeyword = "";
+				}
+
+				objScreen.SendKeys(strKeyword, -1);
+
+				// The aid key is passed as the integer value from the enumeration (397).
+				bFirstPage = true;
+				do 
+				{
+					objScreen.SendAid(397);
+
+					// delay until next page appears -- this screen updates slowly!!!
+					System.Threading.Thread.Sleep(1000);
+
+					// The loop condition calls ScrapeScreen before checking iAttempts. Because
+					// iAttempts is incremented first, up to iMaxPages + 1 pages are sent and read.
+					iAttempts++;
+					// read data...
+				} 
+				while (ScrapeScreen(objScreen.String) && iAttempts <= iMaxPages);
+			}
+			finally
+			{
+				// the session is closed on every path, a failed step or a throwing screen call too
+				string strSessionName = objSession.SessionName;
+				objSessions.CloseSession(strSessionName);
+			}
 
 			// data grid
 			if (al.Count > 0)
@@ -260,6 +266,8 @@ namespace WAHIO
                 }
             }
 
+            // the page is filled to the bottom row, so its last record is complete too
+            DecodeRecord(strRecord);
             return true;
         }
 
