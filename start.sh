@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")"
 PORT=${1:-8080}
-SITE=$PWD/002_WAHIO
+SITE=$PWD/WAHIO
 RUN=$(mktemp -d)
 cp stubs/bin/Debug/LocisStub.dll "$SITE/bin/"
 cat > "$RUN/nginx.conf" <<CONF
