@@ -26,26 +26,26 @@ namespace MiraTor
             // Built from 16 raw bytes in the byte order that the Guid byte-array constructor
             // expects.
             System.Guid tmpEventGuid = new System.Guid(new byte[] {
-                        (byte)171,
-                        (byte)134,
-                        (byte)109,
-                        (byte)174,
-                        (byte)110,
-                        (byte)51,
-                        (byte)70,
-                        (byte)71,
-                        (byte)130,
-                        (byte)147,
-                        (byte)88,
-                        (byte)46,
-                        (byte)143,
-                        (byte)155,
-                        (byte)231,
-                        (byte)12});
+                        171,
+                        134,
+                        109,
+                        174,
+                        110,
+                        51,
+                        70,
+                        71,
+                        130,
+                        147,
+                        88,
+                        46,
+                        143,
+                        155,
+                        231,
+                        12});
             // Asks the session object for the connection point of the event interface named by
             // this GUID. Every sink is advised on that one connection point.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref tmpEventGuid, out tmpConnectionPoint);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.UCOMIConnectionPoint)(tmpConnectionPoint));
+            this.m_ConnectionPoint = tmpConnectionPoint;
             // A fresh list is needed here because removing the last handler sets it to null.
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
