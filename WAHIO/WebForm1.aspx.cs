@@ -291,15 +291,15 @@ namespace WAHIO
             iP1 = iP2 + 1;
             iP2 = strRecord.IndexOf(" CLNA: ", iP1);
             if (iP2 < 0) return;
-            string strCLNA = strRecord.Substring(iP1, iP2 - iP1);
-            string strStar = strRecord.Substring(iP2 + 7); // " CLNA: ".Length == 7
+            string strText = strRecord.Substring(iP1, iP2 - iP1);
+            string strClaimant = strRecord.Substring(iP2 + 7); // " CLNA: ".Length == 7
 
 			strItem = strItem.Trim();
-			strCLNA = strCLNA.Trim();
-			strStar = strStar.Trim();
+			strText = strText.Trim();
+			strClaimant = strClaimant.Trim();
 
 			// add to data grid
-			al.Add(new searchresult(System.Convert.ToInt32(strRecNo), strItem, strCLNA, strStar));
+			al.Add(new searchresult(System.Convert.ToInt32(strRecNo), strItem, strText, strClaimant));
 
         }
 	}
